@@ -20,7 +20,7 @@ namespace C.Talvitec.Views
             mainLogo.Source = ImageSource.FromResource("C.Talvitec.images.logo.png");
             backButton.Source = ImageSource.FromResource("C.Talvitec.images.back.png");
 
-            onlineAppointment.Source = new Uri("https://www.clinic.example/mobile/mobileAppOnlineAppointment.php");
+            onlineAppointment.Source = new Uri(App.ServerUrl + "mobileAppOnlineAppointment.php");
         }
 
         protected override void OnSizeAllocated(double width, double height)

@@ -20,7 +20,7 @@ namespace C.Talvitec.Views
             mainLogo.Source = ImageSource.FromResource("C.Talvitec.images.logo.png");
             backButton.Source = ImageSource.FromResource("C.Talvitec.images.back.png");
 
-            sendPanoromic.Source = new Uri("https://www.clinic.example/mobile/mobileAppImageSend.php");
+            sendPanoromic.Source = new Uri(App.ServerUrl + "mobileAppImageSend.php");
         }
 
         protected override void OnSizeAllocated(double width, double height)

@@ -42,7 +42,7 @@ namespace C.Talvitec.Views
 
         public async void LoadData() {
             var client = new HttpClient();
-            string url = "https://www.clinic.example/mobile/getMobileJsonGallery.php?lng=1&icon=video";
+            string url = App.ServerUrl + "getMobileJsonGallery.php?lng=1&icon=video";
             client.BaseAddress = new Uri(url);
             client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
             HttpResponseMessage response = await client.GetAsync(url);

@@ -31,7 +31,7 @@ namespace C.Talvitec.Views
 
         public async void LoadData()
         {
-            string uri = "https://www.clinic.example/mobile/getMobileJsonList.php";
+            string uri = App.ServerUrl + "getMobileJsonList.php";
             var httpClient = new HttpClient();
             httpClient.BaseAddress = new Uri(uri);
             httpClient.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json")); //ACCEPT header

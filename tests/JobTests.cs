@@ -1,0 +1,79 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Plugin.Connectivity;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each job driven through the phone stand-in, as a user taps it, against the server stand-in started in-process.
+public class JobTests
+{
+    static string server = Server.Start(new[] { "--urls", "http://127.0.0.1:0", "--Logging:LogLevel:Default=Warning" }).Urls.First() + "/mobile/";
+    static JsonNode data = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
+    StringWriter screen = new StringWriter();
+    Phone phone;
+
+    public JobTests()
+    {
+        Console.SetOut(screen);
+        CrossConnectivity.Current.IsConnected = true;
+        phone = new Phone(server, false);
+    }
+
+    string Run(string command)
+    {
+        screen.GetStringBuilder().Clear();
+        phone.Command(command);
+        return screen.ToString();
+    }
+
+    // Taps what stands on the line that holds text, or, for a cell's label, on the line above it.
+    string Tap(string text)
+    {
+        var lines = screen.ToString().Split('\n');
+        var i = Array.FindIndex(lines, l => l.Contains(text));
+        var number = Regex.Match(lines[i] + lines[i - 1], @"\[(\d+)\]").Groups[1].Value;
+        return Run("tap " + number);
+    }
+
+    string Loaded()
+    {
+        var output = Run("");
+        for (int i = 0; i < 100 && output.Contains("spinner"); i++)
+        {
+            Thread.Sleep(50);
+            output = Run("");
+        }
+        return output;
+    }
+
+    [Fact]
+    public void StartsOnHomePageWithMenu()
+    {
+        var output = Run("");
+        Assert.StartsWith("== HomePage", output);
+        Assert.Equal(new[] { "Hakkımda", "Tedaviler", "Seminerler", "Kurs", "Videolar", "Randevu Al", "Resim Gönder", "Bize Ulaşın", "Adres", "Facebook",
+            "Instagram", "Twitter", "Youtube", "E-Posta", "Skype", "Whatsapp", "Viber", "SMS Gönder", "Hemen Ara" },
+            Regex.Matches(output, @"label: (.*)").Select(m => m.Groups[1].Value.Trim()));
+        Assert.Equal(19, Regex.Matches(output, @"\] image C\.Talvitec\.images\.\S+ \(present\)").Count);
+        Assert.DoesNotContain("missing", output);
+    }
+
+    [Theory]
+    [InlineData("Hakkımda", "hakkimda", "0001-valneDex.png")]
+    [InlineData("Bize Ulaşın", "iletisim", "contact.jpg")]
+    public void PageOpensWithImagesAndBackClosesIt(string title, string page, string image)
+    {
+        Run("");
+        var output = Tap(title);
+        Assert.StartsWith("== " + page, output);
+        Assert.Contains("image C.Talvitec.images.logo.png (present)", output);
+        Assert.Contains("image C.Talvitec.images." + image + " (present)", output);
+        Assert.StartsWith("== HomePage", Tap("back.png"));
+    }
+}
