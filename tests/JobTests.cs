@@ -76,4 +76,48 @@ public class JobTests
         Assert.Contains("image C.Talvitec.images." + image + " (present)", output);
         Assert.StartsWith("== HomePage", Tap("back.png"));
     }
+
+    [Fact]
+    public void TreatmentsListFromServerAndSelectionOpensDetail()
+    {
+        Run("");
+        Tap("Tedaviler");
+        var output = Loaded();
+        foreach (var treatment in data["treatments"].AsArray())
+            Assert.Contains((string)treatment["Title"] + " / " + (string)treatment["Short"], output);
+        var selected = data["treatments"][1];
+        output = Tap((string)selected["Title"]);
+        Assert.StartsWith("== treatDetail", output);
+        Assert.Contains("image " + (string)selected["ImageUrl"], output);
+        Assert.Contains("label: " + (string)selected["Title"], output);
+        Assert.Contains("label: " + (string)selected["Description"], output);
+        output = Tap("back.png");
+        Assert.StartsWith("== treatments", output);
+        Assert.DoesNotContain("(selected)", output);
+    }
+
+    [Theory]
+    [InlineData("Seminerler", "seminer")]
+    [InlineData("Kurs", "kurs")]
+    [InlineData("Videolar", "video")]
+    public void GalleryListsItsIconsItemsAndOpensTheirLinks(string title, string icon)
+    {
+        Run("");
+        Tap(title);
+        var output = Loaded();
+        foreach (var item in data["gallery"]["1"].AsObject())
+            foreach (var entry in item.Value.AsArray())
+                Assert.Equal(item.Key == icon, output.Contains("label: " + (string)entry["Title"]));
+        var last = data["gallery"]["1"][icon].AsArray().Last();
+        Assert.StartsWith("Opening " + (string)last["LinkUrl"] + "\n== " + icon, Tap((string)last["Title"]));
+    }
+
+    [Theory]
+    [InlineData("Randevu Al", "mobileAppOnlineAppointment.php")]
+    [InlineData("Resim Gönder", "mobileAppImageSend.php")]
+    public void WebPageAtConfiguredServer(string title, string page)
+    {
+        Run("");
+        Assert.Contains("web page: " + server + page, Tap(title));
+    }
 }
