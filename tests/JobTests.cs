@@ -120,4 +120,64 @@ public class JobTests
         Run("");
         Assert.Contains("web page: " + server + page, Tap(title));
     }
+
+    [Theory]
+    [InlineData("Adres", "Opening https://goo.gl/maps/SampleClinic")]
+    [InlineData("Facebook", "Opening https://www.facebook.com/sampleclinic")]
+    [InlineData("Instagram", "Opening https://www.instagram.com/valnedex/")]
+    [InlineData("Twitter", "Opening https://twitter.com/valnedex")]
+    [InlineData("Youtube", "Opening https://www.youtube.com/user/Drvalnedex")]
+    [InlineData("Whatsapp", "Opening https://api.whatsapp.com/send?phone=905550000000")]
+    [InlineData("Skype", "Opening skype:sampleclinic@mail.example?call")]
+    [InlineData("Viber", "Opening viber://add?05550000000=05550000000")]
+    [InlineData("E-Posta", "Mail to info@clinic.example")]
+    [InlineData("SMS Gönder", "SMS to +905550000000")]
+    [InlineData("Hemen Ara", "Calling +902120000000")]
+    public void PhoneOpensLinkOrMessage(string title, string line)
+    {
+        Run("");
+        Assert.StartsWith(line + "\n== HomePage", Tap(title));
+    }
+
+    [Fact]
+    public void OnIPhoneFaceTimeAppleMapsAndTopPadding()
+    {
+        var start = new ProcessStartInfo("dotnet", typeof(Phone).Assembly.Location + " " + server + " iOS") { RedirectStandardInput = true, RedirectStandardOutput = true };
+        using var process = Process.Start(start);
+        process.StandardInput.Write("tap 9\ntap 20\nrotate\n");
+        process.StandardInput.Close();
+        var screens = process.StandardOutput.ReadToEnd().Split("== ");
+        Assert.StartsWith("HomePage, portrait, top padding 20", screens[1]);
+        Assert.Equal(20, Regex.Matches(screens[1], "label: ").Count);
+        Assert.Contains("label: FaceTime", screens[1]);
+        Assert.EndsWith("Opening http://maps.apple.com/?q=Obravik+Talvitec\n", screens[1]);
+        Assert.EndsWith("Opening facetime-audio:+905550000000\n", screens[2]);
+        Assert.StartsWith("HomePage, landscape, top padding 0", screens[4]);
+    }
+
+    [Theory]
+    [InlineData("Tedaviler", "HomePage")]
+    [InlineData("Seminerler", "HomePage")]
+    [InlineData("Kurs", "HomePage")]
+    [InlineData("Videolar", "HomePage")]
+    [InlineData("Randevu Al", "HomePage")]
+    [InlineData("Resim Gönder", "HomePage")]
+    [InlineData("Bize Ulaşın", "iletisim")]
+    public void OfflineRefusesPagesThatNeedConnection(string title, string page)
+    {
+        Run("airplane");
+        var output = Tap(title);
+        Assert.Contains("== " + page, output);
+        Assert.Equal(page == "HomePage", output.StartsWith("Alert: Uyarı! Internet Bağlantınızı Kontrol Ediniz. [Tamam]"));
+    }
+
+    [Fact]
+    public void RotationChangesColumns()
+    {
+        Assert.Contains("grid, 4 columns", Run(""));
+        Assert.Contains("grid, 6 columns", Run("rotate"));
+        Tap("Kurs");
+        Assert.Contains("grid, 3 columns", Loaded());
+        Assert.Contains("grid, 2 columns", Run("rotate"));
+    }
 }
