@@ -32,8 +32,9 @@ public class Phone
 
     public void Command(string line)
     {
-        if (line.StartsWith("tap "))
-            touchables[int.Parse(line.Substring(4)) - 1]();
+        int number;
+        if (line.StartsWith("tap ") && int.TryParse(line.Substring(4), out number) && number >= 1 && number <= touchables.Count)
+            touchables[number - 1]();
         else if (line == "rotate")
             landscape = !landscape;
         else if (line == "airplane")
