@@ -41,15 +41,14 @@ namespace Xamarin.Forms
         void SetContext(object value)
         {
             context = value;
-            foreach (var binding in bindings)
-            {
-                if (value == null)
-                    continue;
-                var result = binding.Item2 == "" ? value : value.GetType().GetProperty(binding.Item2).GetValue(value);
-                if (binding.Item3 != null)
-                    result = binding.Item3.Convert(result, binding.Item1.PropertyType, null, CultureInfo.CurrentCulture);
-                binding.Item1.SetValue(this, Xaml.Extensions.To(result, binding.Item1.PropertyType));
-            }
+            if (value != null)
+                foreach (var binding in bindings)
+                {
+                    var result = binding.Item2 == "" ? value : value.GetType().GetProperty(binding.Item2).GetValue(value);
+                    if (binding.Item3 != null)
+                        result = binding.Item3.Convert(result, binding.Item1.PropertyType, null, CultureInfo.CurrentCulture);
+                    binding.Item1.SetValue(this, Xaml.Extensions.To(result, binding.Item1.PropertyType));
+                }
             foreach (var child in LogicalChildren)
                 if (!child.ownContext)
                     child.SetContext(value);
