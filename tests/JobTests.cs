@@ -113,6 +113,22 @@ public class JobTests
     }
 
     [Theory]
+    [InlineData("Tedaviler")]
+    [InlineData("Seminerler")]
+    [InlineData("Kurs")]
+    [InlineData("Videolar")]
+    public void ServerErrorStopsSpinnerWithAlert(string title)
+    {
+        phone = new Phone(server.Replace("/mobile/", "/missing/"), false);
+        Run("");
+        Tap(title);
+        for (int i = 0; i < 100 && !screen.ToString().Contains("Alert: "); i++)
+            Thread.Sleep(50);
+        Assert.Contains("Alert: Uyarı! Internet Bağlantınızı Kontrol Ediniz. [Tamam]", screen.ToString());
+        Assert.DoesNotContain("spinner", Run(""));
+    }
+
+    [Theory]
     [InlineData("Randevu Al", "mobileAppOnlineAppointment.php")]
     [InlineData("Resim Gönder", "mobileAppImageSend.php")]
     public void WebPageAtConfiguredServer(string title, string page)

@@ -41,20 +41,27 @@ namespace C.Talvitec.Views
         }
 
         public async void LoadData() {
-            var client = new HttpClient();
-            string url = App.ServerUrl + "getMobileJsonGallery.php?lng=1&icon=seminer";
-            client.BaseAddress = new Uri(url);
-            client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-            HttpResponseMessage response = await client.GetAsync(url);
-            var jsonLang = await response.Content.ReadAsStringAsync();
+            try {
+                var client = new HttpClient();
+                string url = App.ServerUrl + "getMobileJsonGallery.php?lng=1&icon=seminer";
+                client.BaseAddress = new Uri(url);
+                client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                HttpResponseMessage response = await client.GetAsync(url);
+                response.EnsureSuccessStatusCode();
+                var jsonLang = await response.Content.ReadAsStringAsync();
 
-            var lst = JsonConvert.DeserializeObject<List<SemiClass>>(jsonLang);
+                var lst = JsonConvert.DeserializeObject<List<SemiClass>>(jsonLang);
 
-            lstSeminer.FlowItemsSource = lst;
+                lstSeminer.FlowItemsSource = lst;
 
-            lstSeminer.IsVisible = true;
-            actRoll.IsRunning = false;
-            actRoll.IsVisible = false;
+                lstSeminer.IsVisible = true;
+                actRoll.IsRunning = false;
+                actRoll.IsVisible = false;
+            } catch (Exception) {
+                actRoll.IsRunning = false;
+                actRoll.IsVisible = false;
+                await DisplayAlert("Uyarı!", "Internet Bağlantınızı Kontrol Ediniz.", "Tamam");
+            }
         }
 
         protected void imgTabbed(object sender, EventArgs e) {

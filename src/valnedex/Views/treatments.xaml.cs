@@ -31,18 +31,28 @@ namespace C.Talvitec.Views
 
         public async void LoadData()
         {
-            string uri = App.ServerUrl + "getMobileJsonList.php";
-            var httpClient = new HttpClient();
-            httpClient.BaseAddress = new Uri(uri);
-            httpClient.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json")); //ACCEPT header
+            try
+            {
+                string uri = App.ServerUrl + "getMobileJsonList.php";
+                var httpClient = new HttpClient();
+                httpClient.BaseAddress = new Uri(uri);
+                httpClient.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json")); //ACCEPT header
 
-            var resp = await httpClient.GetAsync(uri);
-            var content = await resp.Content.ReadAsStringAsync();
-            var dictionary = JsonConvert.DeserializeObject<List<ItemClass>>(content);
+                var resp = await httpClient.GetAsync(uri);
+                resp.EnsureSuccessStatusCode();
+                var content = await resp.Content.ReadAsStringAsync();
+                var dictionary = JsonConvert.DeserializeObject<List<ItemClass>>(content);
 
-            lstList.ItemsSource = dictionary;
+                lstList.ItemsSource = dictionary;
 
-            lstList.IsVisible = true; actRoll.IsRunning = false; actRoll.IsVisible = false;
+                lstList.IsVisible = true; actRoll.IsRunning = false; actRoll.IsVisible = false;
+            }
+            catch (Exception)
+            {
+                actRoll.IsRunning = false;
+                actRoll.IsVisible = false;
+                await DisplayAlert("Uyarı!", "Internet Bağlantınızı Kontrol Ediniz.", "Tamam");
+            }
         }
 
         protected override void OnSizeAllocated(double width, double height)
