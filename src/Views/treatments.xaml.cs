@@ -41,9 +41,9 @@ namespace C.Talvitec.Views
                 var resp = await httpClient.GetAsync(uri);
                 resp.EnsureSuccessStatusCode();
                 var content = await resp.Content.ReadAsStringAsync();
-                var dictionary = JsonConvert.DeserializeObject<List<ItemClass>>(content);
+                var lst = JsonConvert.DeserializeObject<List<ItemClass>>(content);
 
-                lstList.ItemsSource = dictionary;
+                lstList.ItemsSource = lst;
 
                 lstList.IsVisible = true; actRoll.IsRunning = false; actRoll.IsVisible = false;
             }
